@@ -38,4 +38,23 @@ public class DriverPropertyTests
 		Assert.Equal("Station 12", driver.GetPropertySummary(8, "[node,summary]"));
 		Assert.Null(driver.GetPropertySummary(8, "[sio,baudrate]"));
 	}
+
+	[Fact]
+	public void NamesComeFromTheDriversStringTable()
+	{
+		Driver driver = new Driver();
+
+		Assert.Equal("DORROZO_MODS", driver.GetPropertyName(0));
+		Assert.Equal("DORROZO", driver.GetPropertyMakerName(0));
+	}
+
+	[Fact]
+	public void InQuiryIsAnsweredByTheHost()
+	{
+		Host.Settings[9] = new Hashtable { { "[sio,baudrate]", "19200" } };
+		Driver driver = new Driver();
+
+		Assert.Equal(19200u, driver.InQuiry(9, "[sio,baudrate]"));
+		Assert.Equal(0u, driver.InQuiry(9, "[sio,timeout]"));
+	}
 }
