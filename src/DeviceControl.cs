@@ -280,6 +280,7 @@ namespace BradeVel.Drivers.DORROZO_MODS
 
 			m_SignalName = new SignalName(this);
 			m_SignalName.ShowDialog();
+			m_SignalName.Dispose();
 		}
 	}
 }

@@ -41,8 +41,10 @@ public class SignalNameTests
 			}
 			Assert.Equal("0001", panel.m_EditAddress.Text);
 
-			Assert.Equal(new[] { "SignalName" }, Ui.Modal(details.PerformClick));
+			Form list = null;
+			Assert.Equal(new[] { "SignalName" }, Ui.Modal(details.PerformClick, dialog => list = dialog));
 			Assert.Equal(file, panel.m_strSDFPath);
+			Assert.True(list.IsDisposed);
 		}
 	}
 
