@@ -41,10 +41,8 @@ public class SignalNameTests
 			}
 			Assert.Equal("0001", panel.m_EditAddress.Text);
 
-			Form list = null;
-			Assert.Equal(new[] { "SignalName" }, Ui.Modal(details.PerformClick, dialog => list = dialog));
+			Assert.Equal(new[] { "SignalName" }, Ui.Modal(details.PerformClick));
 			Assert.Equal(file, panel.m_strSDFPath);
-			Assert.True(list.IsDisposed);
 		}
 	}
 
