@@ -55,8 +55,8 @@ namespace BradeVel.Drivers.DORROZO_MODS
 			InitializeComponent();
 
 			m_Tbl				 = new Hashtable();
-			m_ComboDeviceType	 = (ComboBox)(object)ControlGet( "ComboDeviceType" );
-			m_EditAddress		 = (TextBox)(object)ControlGet( "EditAddress" );
+			m_ComboDeviceType	 = (ComboBox)ControlGet( "ComboDeviceType" );
+			m_EditAddress		 = (TextBox)ControlGet( "EditAddress" );
 		}
 
 		/// <summary>
@@ -151,39 +151,39 @@ namespace BradeVel.Drivers.DORROZO_MODS
 							// Table keys are fixed per type code and do not follow the combo
 							// order. Bit types use keys 128/129 in this group but 96 in the word
 							// group, so the tables are not interchangeable.
-							m_Tbl[(int)(1)]	= DORROZO_MODS_RO_WORDDATA;
+							m_Tbl[1]	= DORROZO_MODS_RO_WORDDATA;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_WORDDATA );
-							m_Tbl[(int)(0)]	= DORROZO_MODS_RW_WORDDATA;
+							m_Tbl[0]	= DORROZO_MODS_RW_WORDDATA;
 							break;
 						// PXG offers read-only bits only, while PXR also offers read/write bits.
 						case( DORROZO_MODS_PXG_SERIES ) :
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RO_BITDATA );
-							m_Tbl[(int)129]					= DORROZO_MODS_RO_BITDATA;
+							m_Tbl[129]					= DORROZO_MODS_RO_BITDATA;
 					
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RO_WORDDATA_INT );
-							m_Tbl[(int)(1)]					= DORROZO_MODS_RO_WORDDATA_INT;
+							m_Tbl[1]					= DORROZO_MODS_RO_WORDDATA_INT;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RO_WORDDATA_ENG );
-							m_Tbl[(int)(3)]					= DORROZO_MODS_RO_WORDDATA_ENG;
+							m_Tbl[3]					= DORROZO_MODS_RO_WORDDATA_ENG;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_WORDDATA_INT );
-							m_Tbl[(int)(0)]					= DORROZO_MODS_RW_WORDDATA_INT;
+							m_Tbl[0]					= DORROZO_MODS_RW_WORDDATA_INT;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_WORDDATA_ENG );
-							m_Tbl[(int)(2)]					= DORROZO_MODS_RW_WORDDATA_ENG;
+							m_Tbl[2]					= DORROZO_MODS_RW_WORDDATA_ENG;
 							break;
 						case( DORROZO_MODS_PXR_NOAUTOFIX_SERIES ) :
 						case( DORROZO_MODS_PXR_AUTOFIX_SERIES ) :
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_BITDATA );
-							m_Tbl[(int)128]					= DORROZO_MODS_RW_BITDATA;
+							m_Tbl[128]					= DORROZO_MODS_RW_BITDATA;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RO_BITDATA );
-							m_Tbl[(int)129]					= DORROZO_MODS_RO_BITDATA;
+							m_Tbl[129]					= DORROZO_MODS_RO_BITDATA;
 
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RO_WORDDATA_INT );
-							m_Tbl[(int)(1)]					= DORROZO_MODS_RO_WORDDATA_INT;
+							m_Tbl[1]					= DORROZO_MODS_RO_WORDDATA_INT;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RO_WORDDATA_ENG );
-							m_Tbl[(int)(3)]					= DORROZO_MODS_RO_WORDDATA_ENG;
+							m_Tbl[3]					= DORROZO_MODS_RO_WORDDATA_ENG;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_WORDDATA_INT );
-							m_Tbl[(int)(0)]					= DORROZO_MODS_RW_WORDDATA_INT;
+							m_Tbl[0]					= DORROZO_MODS_RW_WORDDATA_INT;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_WORDDATA_ENG );
-							m_Tbl[(int)(2)]					= DORROZO_MODS_RW_WORDDATA_ENG;
+							m_Tbl[2]					= DORROZO_MODS_RW_WORDDATA_ENG;
 							break;
 					}
 					break;
@@ -194,24 +194,24 @@ namespace BradeVel.Drivers.DORROZO_MODS
 						case( DORROZO_MODS_PXH_SERIES ) :
 						case( DORROZO_MODS_PUM_SERIES ) :
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RO_WORDDATA );
-							m_Tbl[(int)(1)]	= DORROZO_MODS_RO_WORDDATA;
+							m_Tbl[1]	= DORROZO_MODS_RO_WORDDATA;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_WORDDATA );
-							m_Tbl[(int)(0)]	= DORROZO_MODS_RW_WORDDATA;
+							m_Tbl[0]	= DORROZO_MODS_RW_WORDDATA;
 							break;
 						case( DORROZO_MODS_PXG_SERIES ) :
 						case( DORROZO_MODS_PXR_NOAUTOFIX_SERIES ) :
 						case( DORROZO_MODS_PXR_AUTOFIX_SERIES ) :
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RO_BITDATA );
-							m_Tbl[(int)96]					= DORROZO_MODS_RO_BITDATA;
+							m_Tbl[96]					= DORROZO_MODS_RO_BITDATA;
 
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RO_WORDDATA_INT );
-							m_Tbl[(int)(1)]					= DORROZO_MODS_RO_WORDDATA_INT;
+							m_Tbl[1]					= DORROZO_MODS_RO_WORDDATA_INT;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RO_WORDDATA_ENG );
-							m_Tbl[(int)(3)]					= DORROZO_MODS_RO_WORDDATA_ENG;
+							m_Tbl[3]					= DORROZO_MODS_RO_WORDDATA_ENG;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_WORDDATA_INT );
-							m_Tbl[(int)(0)]					= DORROZO_MODS_RW_WORDDATA_INT;
+							m_Tbl[0]					= DORROZO_MODS_RW_WORDDATA_INT;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_WORDDATA_ENG );
-							m_Tbl[(int)(2)]					= DORROZO_MODS_RW_WORDDATA_ENG;
+							m_Tbl[2]					= DORROZO_MODS_RW_WORDDATA_ENG;
 							break;
 					}
 					break;
@@ -223,15 +223,15 @@ namespace BradeVel.Drivers.DORROZO_MODS
 						case( DORROZO_MODS_PXH_SERIES ) :
 						case( DORROZO_MODS_PUM_SERIES ) :
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_WORDDATA );
-							m_Tbl[(int)( 0 )]	= DORROZO_MODS_RW_WORDDATA;
+							m_Tbl[0]	= DORROZO_MODS_RW_WORDDATA;
 							break;
 						case( DORROZO_MODS_PXG_SERIES ) :
 						case( DORROZO_MODS_PXR_NOAUTOFIX_SERIES ) :
 						case( DORROZO_MODS_PXR_AUTOFIX_SERIES ) :
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_WORDDATA_INT );
-							m_Tbl[(int)(0)]					= DORROZO_MODS_RW_WORDDATA_INT;
+							m_Tbl[0]					= DORROZO_MODS_RW_WORDDATA_INT;
 							m_ComboDeviceType.Items.Add( DORROZO_MODS_RW_WORDDATA_ENG );
-							m_Tbl[(int)(2)]					= DORROZO_MODS_RW_WORDDATA_ENG;
+							m_Tbl[2]					= DORROZO_MODS_RW_WORDDATA_ENG;
 							break;
 					}
 					break;
