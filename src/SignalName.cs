@@ -632,25 +632,24 @@ namespace BradeVel.Drivers.DORROZO_MODS
 		/// </summary>
 		private void ReferenceSizeChange(object sender , System.EventArgs e)
 		{
-			Point winDimen = Location , ctrDimen;
+			Point ctrDimen;
 			
 			ctrDimen = tbSearch.Location;
-			// The window location terms cancel, so each control moves only by the size change
-			// since the last call.
-			tbSearch.Location = new Point(winDimen.X + ctrDimen.X - winDimen.X ,
-				winDimen.Y + ctrDimen.Y - winDimen.Y + Height - m_iWindowHeight);
+			// Each control moves only by the size change since the last call.
+			tbSearch.Location = new Point(ctrDimen.X ,
+				ctrDimen.Y + Height - m_iWindowHeight);
 			
 			ctrDimen = btSelect.Location;
-			btSelect.Location = new Point(winDimen.X + ctrDimen.X - winDimen.X ,
-				winDimen.Y + ctrDimen.Y - winDimen.Y + Height - m_iWindowHeight);
+			btSelect.Location = new Point(ctrDimen.X ,
+				ctrDimen.Y + Height - m_iWindowHeight);
 			
 			ctrDimen = btSearch.Location;
-			btSearch.Location = new Point(winDimen.X + ctrDimen.X - winDimen.X + Width - m_iWindowWidth, 
-				winDimen.Y + ctrDimen.Y - winDimen.Y + Height - m_iWindowHeight);
+			btSearch.Location = new Point(ctrDimen.X + Width - m_iWindowWidth, 
+				ctrDimen.Y + Height - m_iWindowHeight);
 
 			ctrDimen = btCancel.Location;
-			btCancel.Location = new Point(winDimen.X + ctrDimen.X - winDimen.X + Width - m_iWindowWidth, 
-				winDimen.Y + ctrDimen.Y - winDimen.Y + Height - m_iWindowHeight);
+			btCancel.Location = new Point(ctrDimen.X + Width - m_iWindowWidth, 
+				ctrDimen.Y + Height - m_iWindowHeight);
 
 			lbSignalName.Width	= lbSignalName.Width + Width - m_iWindowWidth;
 			lbSignalName.Height	= lbSignalName.Height + Height - m_iWindowHeight;
