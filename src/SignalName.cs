@@ -411,7 +411,7 @@ namespace BradeVel.Drivers.DORROZO_MODS
 
 			int iPos1 = -1, iPos2 = -1;
 			string strLine, strDevice, strAddress;
-			bool bDSystem = false;
+			bool bBitData = false;
 			
 			strLine = lbSignalName.SelectedItem.ToString();
 			strDevice = strLine.Substring(0 , strLine.IndexOf(" " , 0));
@@ -445,7 +445,7 @@ namespace BradeVel.Drivers.DORROZO_MODS
 					else
 					{
 						iPos1 = 1;
-						bDSystem = true;
+						bBitData = true;
 					}
 					break;
 				default:
@@ -457,7 +457,7 @@ namespace BradeVel.Drivers.DORROZO_MODS
 			//[Address]
 			strAddress = strDevice.Substring(iPos1);
 			//加入 bit 裝置 bit 號碼
-			if(m_DeviceControl.m_strDevGroup == "guibitdevice" && !bDSystem)
+			if(m_DeviceControl.m_strDevGroup == "guibitdevice" && !bBitData)
 			{
 				iPos2 = m_strOldAddress.IndexOf("." , 0);
 				if(iPos2 >= 0)
