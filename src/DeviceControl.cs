@@ -251,7 +251,7 @@ namespace BradeVel.Drivers.DORROZO_MODS
 			// variants share one file, and a model above 4 throws IndexOutOfRangeException.
 			string[] strSDFName = { "PXH", "PXG", "PXR", "PXR", "PUM" }; 
 
-			SignalName	m_SignalName;
+			SignalName	dlgSignalName;
 
 			// A nonzero result from the second UpdateData call resets the address to "0001" before
 			// the file is looked up.
@@ -278,9 +278,9 @@ namespace BradeVel.Drivers.DORROZO_MODS
 				return;
 			}
 
-			m_SignalName = new SignalName(this);
-			m_SignalName.ShowDialog();
-			m_SignalName.Dispose();
+			dlgSignalName = new SignalName(this);
+			dlgSignalName.ShowDialog();
+			dlgSignalName.Dispose();
 		}
 	}
 }
